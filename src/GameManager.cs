@@ -36,9 +36,10 @@ public class GameManager : MonoBehaviour
         humans = new List<Human>();
         zombieList = new List<GameObject>();
 
-        // Only y is set here; x and z stay zero until a human is converted, so the first two
-        // zombies both spawn at the origin.
-        newSpawnZ.y = 1; //makes the new y and pos of the zombie
+        // The spawn point and prefab slot that the last converted human left are reset, so the
+        // first two zombies of every round spawn at the origin from slot 0.
+        newSpawnZ = new Vector3(0, 1, 0); //makes the new y and pos of the zombie
+        index = 0;
 
         //creates initial zombies
         SpawnZombie();

@@ -1,111 +1,93 @@
-// Stand-in for the Unity engine, not the engine itself: the frame loop that the host drives, and
-// scene loading, which the host answers by building the scene that was asked for.
+// Stand-in for the Unity engine, not the engine itself: the frame loop that the host drives.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.SceneManagement;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public static class Engine
 {
-    public static class Engine
+    internal static readonly List<GameObject> scene = new List<GameObject>();
+    internal static readonly List<(GameObject obj, float due)> destroys = new List<(GameObject, float)>();
+    static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+    /// <summary>
+    /// Runs one frame: Awake, then Start, for the behaviours that are new; Update; navigation and
+    /// physics; trigger messages; due Destroys; then a scene that a script has loaded.
+    /// </summary>
+    public static void Frame(float deltaTime)
     {
-        internal static readonly List<GameObject> scene = new List<GameObject>();
-        internal static readonly List<(GameObject obj, float due)> destroys = new List<(GameObject, float)>();
-        static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
-
-        /// <summary>
-        /// Runs one frame: Awake, then Start, for the behaviours that are new; Update; navigation and
-        /// physics; trigger messages; due Destroys; then a scene that a script has loaded.
-        /// </summary>
-        public static void Frame(float deltaTime)
+        Time.deltaTime = deltaTime;
+        Time.time += deltaTime;
+        var fresh = Object.FindObjectsOfType<MonoBehaviour>().Where(b => !b.started).ToArray();
+        foreach (var behaviour in fresh)
         {
-            Time.deltaTime = deltaTime;
-            Time.time += deltaTime;
-            var fresh = new List<MonoBehaviour>(Object.FindObjectsOfType<MonoBehaviour>()).FindAll(b => !b.started);
-            foreach (var behaviour in fresh)
-            {
-                behaviour.started = true;
-                behaviour.Send("Awake");
-            }
-            foreach (var behaviour in fresh)
-                behaviour.Send("Start");
-            foreach (var behaviour in Object.FindObjectsOfType<MonoBehaviour>())
-                if (behaviour.started)
-                    behaviour.Send("Update");
-            foreach (var component in Object.FindObjectsOfType<Component>())
-                component.Step(deltaTime);
-            Triggers();
-            foreach (var (obj, due) in destroys.FindAll(d => d.due <= Time.time))
-            {
-                obj.destroyed = true;
-                scene.Remove(obj);
-            }
-            destroys.RemoveAll(d => d.due <= Time.time);
-            Input.keysBefore = new HashSet<KeyCode>(Input.keys);
-            if (SceneManager.pending is string name)
-            {
-                SceneManager.pending = null;
-                Clear();
-                SceneManager.loader?.Invoke(name);
-            }
+            behaviour.started = true;
+            behaviour.Send("Awake");
         }
-
-        /// <summary>Where one of two spheres is a trigger, their start and end of overlap reach both objects.</summary>
-        static void Triggers()
+        foreach (var behaviour in fresh)
+            behaviour.Send("Start");
+        foreach (var behaviour in Object.FindObjectsOfType<MonoBehaviour>())
+            if (behaviour.started)
+                behaviour.Send("Update");
+        foreach (var component in Object.FindObjectsOfType<Component>())
+            component.Step(deltaTime);
+        Triggers();
+        foreach (var (obj, due) in destroys.FindAll(d => d.due <= Time.time))
         {
-            var colliders = Object.FindObjectsOfType<Collider>();
-            var now = new HashSet<(Collider, Collider)>();
-            for (int i = 0; i < colliders.Length; i++)
-                for (int j = i + 1; j < colliders.Length; j++)
-                {
-                    Collider a = colliders[i], b = colliders[j];
-                    if ((a.isTrigger || b.isTrigger) && Vector3.Distance(a.transform.position, b.transform.position) < a.radius + b.radius)
-                        now.Add((a, b));
-                }
-            foreach (var (a, b) in now)
-                if (!touching.Contains((a, b)))
-                {
-                    a.gameObject.SendMessage("OnTriggerEnter", b);
-                    b.gameObject.SendMessage("OnTriggerEnter", a);
-                }
-            foreach (var (a, b) in touching)
-                if (!now.Contains((a, b)) && a != null && b != null)
-                {
-                    a.gameObject.SendMessage("OnTriggerExit", b);
-                    b.gameObject.SendMessage("OnTriggerExit", a);
-                }
-            touching = now;
+            obj.destroyed = true;
+            scene.Remove(obj);
         }
-
-        static void Clear()
+        destroys.RemoveAll(d => d.due <= Time.time);
+        Input.keysBefore = new HashSet<KeyCode>(Input.keys);
+        if (SceneManager.pending is string name)
         {
-            foreach (var obj in scene)
-                obj.destroyed = true;
-            scene.Clear();
-            destroys.Clear();
-            touching.Clear();
-        }
-
-        /// <summary>For the host's tests: an empty scene at time 0 with no input and no scene to load.</summary>
-        public static void Reset()
-        {
-            Clear();
-            Time.time = 0;
-            Input.axes.Clear();
-            Input.keys.Clear();
-            Input.keysBefore.Clear();
             SceneManager.pending = null;
+            Clear();
+            SceneManager.loader?.Invoke(name);
         }
     }
-}
 
-namespace UnityEngine.SceneManagement
-{
-    public static class SceneManager
+    /// <summary>Where one of two spheres is a trigger, their start and end of overlap reach both objects.</summary>
+    static void Triggers()
     {
-        /// <summary>Set by the host: builds the scene of the given name once a script has loaded it.</summary>
-        public static System.Action<string> loader;
-        internal static string pending;
+        var colliders = Object.FindObjectsOfType<Collider>();
+        var now = new HashSet<(Collider, Collider)>();
+        for (int i = 0; i < colliders.Length; i++)
+            foreach (var other in colliders.Skip(i + 1))
+                if ((colliders[i].isTrigger || other.isTrigger) && Vector3.Distance(colliders[i].transform.position, other.transform.position) < colliders[i].radius + other.radius)
+                    now.Add((colliders[i], other));
+        foreach (var (a, b) in now.Except(touching))
+            Touch("OnTriggerEnter", a, b);
+        foreach (var (a, b) in touching.Except(now))
+            if (a != null && b != null)
+                Touch("OnTriggerExit", a, b);
+        touching = now;
+    }
 
-        /// <summary>The scene is replaced at the end of the frame.</summary>
-        public static void LoadScene(string sceneName) => pending = sceneName;
+    static void Touch(string message, Collider a, Collider b)
+    {
+        a.gameObject.SendMessage(message, b);
+        b.gameObject.SendMessage(message, a);
+    }
+
+    static void Clear()
+    {
+        foreach (var obj in scene)
+            obj.destroyed = true;
+        scene.Clear();
+        destroys.Clear();
+        touching.Clear();
+    }
+
+    /// <summary>For the host's tests: an empty scene at time 0 with no input and no scene to load.</summary>
+    public static void Reset()
+    {
+        Clear();
+        Time.time = 0;
+        Input.axes.Clear();
+        Input.keys.Clear();
+        Input.keysBefore.Clear();
+        SceneManager.pending = null;
     }
 }

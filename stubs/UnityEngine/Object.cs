@@ -36,8 +36,9 @@ public class Object
         var copies = new Dictionary<Object, Object> { [original] = copy };
         foreach (var component in original.components)
         {
-            copies[component] = (Component)component.MemberwiseClone();
-            copy.components.Add((Component)copies[component]);
+            var clone = (Component)component.MemberwiseClone();
+            copies[component] = clone;
+            copy.components.Add(clone);
         }
         foreach (var component in copy.components)
             for (var type = component.GetType(); type != typeof(Object); type = type.BaseType)

@@ -15,7 +15,7 @@ public abstract class Play
         SceneManager.loader = Scenes.Load;
     }
 
-    /// <summary>Builds ZombieMain and runs two frames, so that its first zombies have started.</summary>
+    /// <summary>Builds ZombieMain and runs it, by default two frames, so that its first zombies have started.</summary>
     protected static void StartRound(float seconds = 0.2f)
     {
         Scenes.Load("ZombieMain");

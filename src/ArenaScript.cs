@@ -27,7 +27,7 @@ public class ArenaScript : MonoBehaviour
             Destroy(other.gameObject, 1f); //note only works if trigger is big enough...
             // Removal happens at once so the count and spawn logic stop seeing this zombie before
             // it is destroyed.
-            GameManager.zombieList.RemoveAt(GameManager.zombieList.IndexOf(other.gameObject));
+            GameManager.zombieList.Remove(other.gameObject);
         }
     }
 }

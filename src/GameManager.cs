@@ -36,8 +36,9 @@ public class GameManager : MonoBehaviour
         humans = new List<Human>();
         zombieList = new List<GameObject>();
 
-        // The spawn point and prefab slot that the last converted human left are reset, so the
-        // first two zombies of every round spawn at the origin from slot 0.
+        // The spawn flag, point and prefab slot that the last converted human left are reset, so
+        // every round starts with just two zombies, at the origin from slot 0.
+        spawnNewZ = false;
         newSpawnZ = new Vector3(0, 1, 0); //makes the new y and pos of the zombie
         index = 0;
 

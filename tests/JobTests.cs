@@ -250,13 +250,16 @@ public class JobTests : Play
         PukeOnHuman();
         Run(0.1f);
         Assert.Equal(3, GameManager.zombieList.Count);
+        var dying = Zombie();
         KillHorde();
         Assert.True(GameManager.gameOver);
         var label = Scenes.amountLabel;
-        Input.keys.Add(KeyCode.R);
-        Run(0.1f);
+        GameManager.humans[0].health = 1;
+        GameManager.humans[0].transform.position = dying.transform.position;
+        Press(KeyCode.R);
         Assert.True(label != null);
-        Input.keys.Clear();
+        // R is let go as the dying horde's puke turns a human.
+        Press(KeyCode.Space);
         Run(0.2f);
         Assert.True(label == null);
         Assert.False(GameManager.gameOver);

@@ -52,9 +52,9 @@ public class GameManager : MonoBehaviour
     {
         amountLabel.text = "" + zombieList.Count;
 
-        // A new wave starts only after every human is gone, and each new human targets a random
-        // living zombie.
-        if (humans.Count == 0)
+        // A new wave starts only after every human is gone and while a zombie lives, and each new
+        // human targets a random living zombie.
+        if (humans.Count == 0 && zombieList.Count > 0)
         {
             for (int i = 0; i < maxHumans; i++)
             {

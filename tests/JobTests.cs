@@ -32,6 +32,14 @@ public class JobTests : Play
         GameManager.humans.Clear();
         Run(0.1f);
         Assert.Equal(Manager.maxHumans, GameManager.humans.Count);
+        // The last humans turned by the dying horde raise a zombie, and the wave comes for it.
+        var dying = Zombie();
+        KillHorde();
+        foreach (var human in GameManager.humans)
+            (human.health, human.transform.position) = (1, dying.transform.position);
+        Press(KeyCode.Space);
+        Run(0.2f);
+        Assert.Equal(Manager.maxHumans, GameManager.humans.Count);
     }
 
     [Fact]

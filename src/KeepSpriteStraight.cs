@@ -23,10 +23,8 @@ public class KeepSpriteStraight : MonoBehaviour
         // rotation.
         transform.rotation = Quaternion.Euler(new Vector3(90, 0, 0));
 
-        Vector3 position = new Vector3(transform.position.x, transform.position.y,transform.position.z);
-
         // With no horizontal movement it counts as "not right", so a standing sprite faces left.
-        if (position.x - oldPosition.x > 0)
+        if (transform.position.x - oldPosition.x > 0)
         {
             sprite.flipX = false;
         }

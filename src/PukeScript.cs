@@ -24,8 +24,7 @@ public class PukeScript : MonoBehaviour
     {
         if(collider.gameObject.tag == "Human")
         {
-            GameObject collision = collider.gameObject;
-            Human script = collision.GetComponent<Human>();
+            Human script = collider.gameObject.GetComponent<Human>();
             // A hit that kills the human queues a zombie spawn at its position, using the human's
             // index as the prefab slot.
             if (script.Damage(dmg))
